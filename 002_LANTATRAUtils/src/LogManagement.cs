@@ -5,6 +5,16 @@ namespace LANTATRA.Utils
 {
     static public class LogManagement
     {
+        static public void AddToLog(string strMessage)
+        {
+            AddToLog(strMessage, false, "");
+        }
+
+        static public void AddToLog(string strMessage, bool addLineAfter)
+        {
+            AddToLog(strMessage, addLineAfter, "");
+        }
+
         static public void AddToLog(string strMessage,bool addLineAfter,string logType)
         {
             // An empty path skips the file and only the console may get the message.
