@@ -1,5 +1,5 @@
 using System;
-using LANTATRA.Radius.WellaDorService;
+using LANTATRA.Radius.WiseLANTATRAService;
 using LANTATRA.Utils;
 
 namespace LANTATRA.Radius
