@@ -34,8 +34,9 @@ namespace LANTATRA.Monitor
 
         private void exitLANTATRAMonitorToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            // The tray icon lives in this form's components container, so disposing the form also
-            // removes it.
+            // The tray icon is hidden first: disposing it while shown leaves its finalizer to hang
+            // the exit under Mono.
+            this.notifyIcon1.Visible = false;
             this.Dispose();
         }
 
