@@ -23,12 +23,16 @@ namespace LANTATRA.Radius
 		}
 	
 		/// <summary> 
-		/// Registers the calling thread and returns the IOCPHandle it waits on. 
+		/// Registers the calling thread and returns the IOCPHandle it waits on; 
+		/// once the queue is closed, the handle comes back already invalid. 
 		/// </summary> 
 		public IOCPHandle Register() {
 			IOCPHandle handle = new IOCPHandle(this, Thread.CurrentThread);
 			lock(_handles) {
-				_handles.Add(handle);
+				if(_running)
+					_handles.Add(handle);
+				else
+					handle.InvalidateOwningManagedIOCP();
 			}
 			return handle;
 		}

@@ -19,6 +19,7 @@ namespace LANTATRA.Radius
         private Socket udpSocket = null;
         private ObjectPool bufferPool = null;
         private ManagedIOCP mIOCP = null;
+        private Thread[] workers = null;
 
         /// <summary>
         /// A finished send, queued on the ManagedIOCP beside the received buffers.
@@ -50,11 +51,12 @@ namespace LANTATRA.Radius
         {
             bufferPool = new ObjectPool(new PacketBufferFactory());
             mIOCP = new ManagedIOCP(bufferCount);
+            workers = new Thread[bufferCount];
             for (int i = 0; i < bufferCount; i++)
             {
-                Thread worker = new Thread(new ThreadStart(WorkerThread));
-                worker.IsBackground = true;
-                worker.Start();
+                workers[i] = new Thread(new ThreadStart(WorkerThread));
+                workers[i].IsBackground = true;
+                workers[i].Start();
             }
 
             udpSocket = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
@@ -64,12 +66,14 @@ namespace LANTATRA.Radius
         }
 
         /// <summary>
-        /// OnStop - close the socket and release the worker threads.
+        /// OnStop - close the socket, release the worker threads and wait for them to end.
         /// </summary>
         protected override void OnStop()
         {
             udpSocket.Close();
             mIOCP.Close();
+            foreach (Thread worker in workers)
+                worker.Join();
         }
 
         private void WorkerThread()
