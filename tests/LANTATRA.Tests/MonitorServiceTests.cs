@@ -62,7 +62,7 @@ namespace LANTATRA.Tests
                 frmLANTATRAMonitor monitor = new frmLANTATRAMonitor();
                 Item(monitor, "startLANTATRARadiusInDebugModeToolStripMenuItem").PerformClick();
                 Programs.WaitFor(() => Log(programs).Contains("Entering Debug mode."));
-                Process.Start("pkill", "-f \"LANTATRA.Radius.exe mode=debug\"").WaitForExit();
+                Process.Start("pkill", "-P " + Process.GetCurrentProcess().Id + " -f \"LANTATRA.Radius.exe mode=debug\"").WaitForExit();
                 Item(monitor, "exitLANTATRAMonitorToolStripMenuItem").PerformClick();
 
                 Assert.Contains("Entering Debug mode.", Log(programs));
