@@ -183,6 +183,7 @@ namespace LANTATRA.Radius
 					}
 				
 					obj = null;
+					timeOut = false;
 					while(true) {
 						if(_mIOCP.IsRunning) {
 							if(_mIOCP.IncrementActiveThreads()) {
@@ -220,7 +221,9 @@ namespace LANTATRA.Radius
 						}
 					}
 				
-					_active = 1;
+					// Only a dequeued object leaves the thread counted as active.
+					if(!timeOut)
+						_active = 1;
 					_mIOCP.QueueIOCPHandle(this);
 				
 					return obj;

@@ -71,7 +71,8 @@ namespace LANTATRA.Radius
                 LogManagement.AddToLog("");
 
                 Console.WriteLine("Type 'Q' and press Enter, to stop the application: ");
-                while (txt.ToLower() != "q")
+                // The end of standard input stops the services as 'q' does.
+                while (txt != null && txt.ToLower() != "q")
                 {
                     txt = Console.ReadLine();
                 }

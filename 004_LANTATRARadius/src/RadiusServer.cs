@@ -38,8 +38,7 @@ namespace LANTATRA.Radius
         public RadiusServer(int port, int bufferCount, string serviceName, string dataAccessAssemblyName)
             : base(port, bufferCount, serviceName)
         {
-            // A load failure is logged but not rethrown, so construction completes with
-            // RadiusDataAccess left null.
+            // A load failure is logged and rethrown, so no server is built without its data access.
             try
             {
                 RadiusDataAccess = (IRadiusDataAccess)CreateObjectFromAssembly(dataAccessAssemblyName, "RadiusDataAccess");
@@ -49,6 +48,7 @@ namespace LANTATRA.Radius
             {
                 EventLog.WriteEntry("LANTATRA Radius", "An Exception occurred in LANTATRA.Radius.RadiusServer():\n\n" + e.Message, EventLogEntryType.Error);
                 LANTATRA.Utils.LogManagement.AddToLog("An Exception occurred in LANTATRA.Radius.RadiusServer():\n\n" + e.Message, false, "");
+                throw;
             }
             RadiusClients = new Dictionary<string, string>();
         }
