@@ -2,7 +2,8 @@
 // ServiceController throws NotImplementedException on Linux). Compiled into the monitor only when
 // not building on Windows, with only what the monitor calls. Start runs the exe registered as
 // ImagePath under HKLM\SYSTEM\CurrentControlSet\Services\<ServiceName> under Debian's mono-service
-// with a lock file in the temporary folder; Status is Running while the lock file's process lives;
+// with a lock file in the temporary folder; Status is Running while the lock file's process lives,
+// and throws for a service that is not registered, as the real one does;
 // Stop sends that process SIGTERM, which mono-service turns into OnStop.
 using System.Diagnostics;
 using System.IO;
@@ -38,7 +39,13 @@ namespace System.ServiceProcess
 
         public ServiceControllerStatus Status
         {
-            get { return ServiceProcess != null ? ServiceControllerStatus.Running : ServiceControllerStatus.Stopped; }
+            get
+            {
+                using (RegistryKey service = Registry.LocalMachine.OpenSubKey(@"SYSTEM\CurrentControlSet\Services\" + ServiceName))
+                    if (service == null)
+                        throw new InvalidOperationException("Service " + ServiceName + " was not found on this computer.");
+                return ServiceProcess != null ? ServiceControllerStatus.Running : ServiceControllerStatus.Stopped;
+            }
         }
 
         public void Start()
@@ -62,6 +69,11 @@ namespace System.ServiceProcess
             Process process = ServiceProcess;
             if (process != null)
                 Process.Start("kill", "-TERM " + process.Id).WaitForExit();
+        }
+
+        /// <summary>Holds no handle between calls, so there is nothing to release.</summary>
+        public void Close()
+        {
         }
 
         public void WaitForStatus(ServiceControllerStatus desiredStatus, TimeSpan timeout)

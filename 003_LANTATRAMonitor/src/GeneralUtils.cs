@@ -21,8 +21,8 @@ namespace LANTATRA.Monitor
         {
             // CreateSubKey creates the Settings key if it is absent, so even a read opens it for
             // writing.
-            RegistryKey objKey = Registry.LocalMachine.CreateSubKey("Software\\SyvaVex\\Settings", RegistryKeyPermissionCheck.Default);
-            return (String) objKey.GetValue(strKeyName, strDefaultValue);
+            using (RegistryKey objKey = Registry.LocalMachine.CreateSubKey("Software\\SyvaVex\\Settings", RegistryKeyPermissionCheck.Default))
+                return (String) objKey.GetValue(strKeyName, strDefaultValue);
         }
 
         static public Boolean SaveRegKey(String strKeyName, String strValue)
@@ -40,7 +40,10 @@ namespace LANTATRA.Monitor
                 _errmsg = e.Message;
                 return false;
             }
-            
+            finally
+            {
+                objKey.Close();
+            }
         }
 
         static public Boolean IsNumeric(String strTextEntry)
@@ -52,8 +55,8 @@ namespace LANTATRA.Monitor
 
         static public Boolean IsValidIP(String addr)
         {
-            // Match any 3 digits
-            String pattern = @"\d\d?\d?\.\d\d?\d?\.\d\d?\d?\.\d\d?\d?";
+            // The whole text: four parts of one to three digits, each from 0 to 255
+            String pattern = @"^((25[0-5]|2[0-4]\d|[01]?\d\d?)\.){3}(25[0-5]|2[0-4]\d|[01]?\d\d?)$";
 
             Regex objRegEx = new Regex(pattern);
             bool isValid = false;

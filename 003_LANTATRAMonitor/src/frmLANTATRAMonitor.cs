@@ -69,6 +69,10 @@ namespace LANTATRA.Monitor
             {
                 return false;
             }
+            finally
+            {
+                objService.Close();
+            }
         }
 
         /// <summary>
@@ -78,7 +82,7 @@ namespace LANTATRA.Monitor
         {
             ServiceController objService = new ServiceController();
             objService.ServiceName = "WellaDorRadiusConnectorService";
-            if (objService.Status == ServiceControllerStatus.Running)
+            if (IsRadiusRunning())
             {
                 try
                 {
@@ -121,7 +125,7 @@ namespace LANTATRA.Monitor
         {
             ServiceController objService = new ServiceController();
             objService.ServiceName = "WellaDorRadiusConnectorService";
-            if (objService.Status == ServiceControllerStatus.Running)
+            if (IsRadiusRunning())
             {
                 try
                 {
@@ -145,7 +149,7 @@ namespace LANTATRA.Monitor
         {
             ServiceController objService = new ServiceController();
             objService.ServiceName = "WellaDorRadiusConnectorService";
-            if (objService.Status == ServiceControllerStatus.Running)
+            if (IsRadiusRunning())
             {
                 try
                 {
@@ -164,6 +168,7 @@ namespace LANTATRA.Monitor
                 // absent, OpenSubKey returns null and the outer catch reports the failure.
                 RegistryKey objKeyWindowsService = Registry.LocalMachine.OpenSubKey(@"SYSTEM\CurrentControlSet\Services\WellaDorRadiusConnectorService");
                 String strExecutablePath = (String)objKeyWindowsService.GetValue("ImagePath", "");
+                objKeyWindowsService.Close();
 
                 // An empty ImagePath starts nothing and shows no message.
                 if (strExecutablePath.Length > 0)

@@ -18,8 +18,10 @@ namespace LANTATRA.Monitor
 
         private void pbSave_Click(object sender, EventArgs e)
         {
-            // Only digits are accepted; the value is saved as text, not converted to a number.
-            bool bCheck = (this.txtAuthenticationPort.Text.Length > 0) && GeneralUtils.IsNumeric(this.txtAuthenticationPort.Text);
+            // Only digits for a port from 1 to 65535 are accepted; the value is saved as text.
+            int port;
+            bool bCheck = (this.txtAuthenticationPort.Text.Length > 0) && GeneralUtils.IsNumeric(this.txtAuthenticationPort.Text)
+                && int.TryParse(this.txtAuthenticationPort.Text, out port) && port > 0 && port <= 65535;
             if (!bCheck)    // invalid port
             {
                 MessageBox.Show("Invalid Radius Port number.");

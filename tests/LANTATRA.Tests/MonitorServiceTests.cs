@@ -3,6 +3,7 @@ using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 using LANTATRA.Monitor;
+using Microsoft.Win32;
 using Xunit;
 
 namespace LANTATRA.Tests
@@ -52,6 +53,16 @@ namespace LANTATRA.Tests
                 Item(monitor, "exitLANTATRAMonitorToolStripMenuItem").PerformClick();
                 Assert.True(monitor.IsDisposed);
             }
+        }
+
+        [Fact]
+        public void StopItemWithNoServiceRegisteredLeavesTheMonitorRunning()
+        {
+            Registry.LocalMachine.DeleteSubKeyTree(@"SYSTEM\CurrentControlSet\Services\WellaDorRadiusConnectorService", false);
+            frmLANTATRAMonitor monitor = new frmLANTATRAMonitor();
+            Item(monitor, "stopLANTATRARadiusToolStripMenuItem").PerformClick();
+            Item(monitor, "exitLANTATRAMonitorToolStripMenuItem").PerformClick();
+            Assert.True(monitor.IsDisposed);
         }
 
         [Fact]
