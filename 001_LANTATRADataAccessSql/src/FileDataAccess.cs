@@ -61,9 +61,8 @@ namespace LANTATRA.DataAccess.Sql
 
             try
             {
-                StreamWriter sw = File.AppendText(GlobalValues.ClientsFilePath);
-                sw.WriteLine(strIP + " " + strSS);
-                sw.Close();
+                using (StreamWriter sw = File.AppendText(GlobalValues.ClientsFilePath))
+                    sw.WriteLine(strIP + " " + strSS);
                 return true;
             }
             catch
@@ -104,10 +103,12 @@ namespace LANTATRA.DataAccess.Sql
 
         /// <summary>
         /// The file is deleted first and every row except strIP is appended back, so the table
-        /// passed in must hold the full current list or the other entries are lost.
+        /// passed in must hold the full current list or the other entries are lost. Returns false
+        /// when a row could not be written back.
         /// </summary>
         public static bool RemoveClient(string strIP, DataTable clients)
         {
+            bool bWritten = true;
             //Clear the file
             ClearClientsTable();
             //Add all the remaining rows
@@ -116,11 +117,12 @@ namespace LANTATRA.DataAccess.Sql
                 if (!((string)client["ip_address"]).Equals(strIP))
                 {
                     // Each row goes through the duplicate check, so repeated addresses in the
-                    // table are written once.
-                    AddClient((string)client["ip_address"], (string)client["shared_secret"]);
+                    // table are written once; a refused row is a failure only if it is not there.
+                    if (!AddClient((string)client["ip_address"], (string)client["shared_secret"]) && !IsIPExists((string)client["ip_address"]))
+                        bWritten = false;
                 }
             }
-            return true;
+            return bWritten;
         }
 
         private static void ClearClientsTable()

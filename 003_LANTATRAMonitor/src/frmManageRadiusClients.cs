@@ -69,7 +69,10 @@ namespace LANTATRA.Monitor
             else
             {
                 // RemoveClient rewrites the file from the whole table, less this address.
-                FileDataAccess.RemoveClient((string)this.dgvClients.CurrentRow.Cells[0].Value, currentTable);
+                if (!FileDataAccess.RemoveClient((string)this.dgvClients.CurrentRow.Cells[0].Value, currentTable))
+                {
+                    MessageBox.Show("Could not write every other client back to the clients file.");
+                }
                 LoadClients();
             }
         }
