@@ -42,10 +42,9 @@ namespace LANTATRA.Utils
             // lost.
             try
             {
-                StreamWriter w = File.AppendText(GlobalValues.RadiusLogFilePath);
-                w.WriteLine(DateTime.Now.ToShortDateString() + " "
+                using (StreamWriter w = File.AppendText(GlobalValues.RadiusLogFilePath))
+                    w.WriteLine(DateTime.Now.ToShortDateString() + " "
                                             + DateTime.Now.ToShortTimeString() + " " + strMessage);
-                w.Close();
             }
             catch
             {
