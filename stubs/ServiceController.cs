@@ -37,23 +37,30 @@ namespace System.ServiceProcess
             }
         }
 
-        public ServiceControllerStatus Status
+        /// <summary>The registered executable, "" without one, or null when the service is not registered.</summary>
+        private string ImagePath
         {
             get
             {
                 using (RegistryKey service = Registry.LocalMachine.OpenSubKey(@"SYSTEM\CurrentControlSet\Services\" + ServiceName))
-                    if (service == null)
-                        throw new InvalidOperationException("Service " + ServiceName + " was not found on this computer.");
+                    return service == null ? null : (string)service.GetValue("ImagePath", "");
+            }
+        }
+
+        public ServiceControllerStatus Status
+        {
+            get
+            {
+                if (ImagePath == null)
+                    throw new InvalidOperationException("Service " + ServiceName + " was not found on this computer.");
                 return ServiceProcess != null ? ServiceControllerStatus.Running : ServiceControllerStatus.Stopped;
             }
         }
 
         public void Start()
         {
-            string exe;
-            using (RegistryKey service = Registry.LocalMachine.OpenSubKey(@"SYSTEM\CurrentControlSet\Services\" + ServiceName))
-                exe = service == null ? "" : (string)service.GetValue("ImagePath", "");
-            if (exe.Length == 0)
+            string exe = ImagePath;
+            if (string.IsNullOrEmpty(exe))
                 throw new InvalidOperationException("Service " + ServiceName + " is not registered.");
             // A lock left by a process that is gone would block mono-service.
             if (ServiceProcess == null)
