@@ -18,12 +18,12 @@ namespace LANTATRA.DataAccess.Sql
         /// </summary>
         public static DataTable GetClientsFromFile()
         {
-            DataTable uxResult = new DataTable();
+            DataTable dtClients = new DataTable();
             DataColumn dtColIp = new DataColumn("ip_address", typeof(String));
             DataColumn dtColSs = new DataColumn("shared_secret", typeof(String));
 
-            uxResult.Columns.Add(dtColIp);
-            uxResult.Columns.Add(dtColSs);
+            dtClients.Columns.Add(dtColIp);
+            dtClients.Columns.Add(dtColSs);
 
             //Get the clients from the file
             if (File.Exists(GlobalValues.ClientsFilePath))
@@ -42,13 +42,13 @@ namespace LANTATRA.DataAccess.Sql
                         sharedSecret = line.Substring(separator).Trim();
                         if ((ipAddress.Length > 0) && (sharedSecret.Length > 0))
                         {
-                            uxResult.Rows.Add(new object[] { ipAddress, sharedSecret });
+                            dtClients.Rows.Add(new object[] { ipAddress, sharedSecret });
                         }
                     }
                 }
             }
 
-            return uxResult;
+            return dtClients;
         }
 
         /// <summary>

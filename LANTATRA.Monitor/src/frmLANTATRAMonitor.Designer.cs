@@ -41,7 +41,7 @@ namespace LANTATRA.Monitor
             this.toolStripSeparator2 = new System.Windows.Forms.ToolStripSeparator();
             this.addRadiusClientsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.setRadiusPortToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.setRadiusLogFilePatrhToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.setRadiusLogFilePathToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.openRadiusLogFileToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.setSiteConnection = new System.Windows.Forms.ToolStripMenuItem();
             this.notifyIcon1 = new System.Windows.Forms.NotifyIcon(this.components);
@@ -62,7 +62,7 @@ namespace LANTATRA.Monitor
             this.toolStripSeparator2,
             this.addRadiusClientsToolStripMenuItem,
             this.setRadiusPortToolStripMenuItem,
-            this.setRadiusLogFilePatrhToolStripMenuItem,
+            this.setRadiusLogFilePathToolStripMenuItem,
             this.openRadiusLogFileToolStripMenuItem,
             this.setSiteConnection});
             this.contextMenuStrip1.Name = "contextMenuStrip1";
@@ -134,13 +134,13 @@ namespace LANTATRA.Monitor
             this.setRadiusPortToolStripMenuItem.Text = "Set Radius port";
             this.setRadiusPortToolStripMenuItem.Click += new System.EventHandler(this.setRadiusPortToolStripMenuItem_Click);
             // 
-            // setRadiusLogFilePatrhToolStripMenuItem
+            // setRadiusLogFilePathToolStripMenuItem
             // 
-            this.setRadiusLogFilePatrhToolStripMenuItem.Name = "setRadiusLogFilePatrhToolStripMenuItem";
-            this.setRadiusLogFilePatrhToolStripMenuItem.ShowShortcutKeys = false;
-            this.setRadiusLogFilePatrhToolStripMenuItem.Size = new System.Drawing.Size(331, 22);
-            this.setRadiusLogFilePatrhToolStripMenuItem.Text = "Set eAuth Radius Connector Log file path";
-            this.setRadiusLogFilePatrhToolStripMenuItem.Click += new System.EventHandler(this.setRadiusLogFilePatrhToolStripMenuItem_Click);
+            this.setRadiusLogFilePathToolStripMenuItem.Name = "setRadiusLogFilePathToolStripMenuItem";
+            this.setRadiusLogFilePathToolStripMenuItem.ShowShortcutKeys = false;
+            this.setRadiusLogFilePathToolStripMenuItem.Size = new System.Drawing.Size(331, 22);
+            this.setRadiusLogFilePathToolStripMenuItem.Text = "Set eAuth Radius Connector Log file path";
+            this.setRadiusLogFilePathToolStripMenuItem.Click += new System.EventHandler(this.setRadiusLogFilePathToolStripMenuItem_Click);
             // 
             // openRadiusLogFileToolStripMenuItem
             // 
@@ -193,7 +193,7 @@ namespace LANTATRA.Monitor
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator2;
         private System.Windows.Forms.ToolStripMenuItem addRadiusClientsToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem setRadiusPortToolStripMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem setRadiusLogFilePatrhToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem setRadiusLogFilePathToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem openRadiusLogFileToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem exitLANTATRAMonitorToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem stopLANTATRARadiusToolStripMenuItem;

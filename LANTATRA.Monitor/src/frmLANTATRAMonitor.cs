@@ -197,7 +197,7 @@ namespace LANTATRA.Monitor
             IsRadiusRunning();
         }
 
-        private void setRadiusLogFilePatrhToolStripMenuItem_Click(object sender, EventArgs e)
+        private void setRadiusLogFilePathToolStripMenuItem_Click(object sender, EventArgs e)
         {
             frmRadiusLogFilePath objRadiusFilePath = new frmRadiusLogFilePath();
             objRadiusFilePath.ShowDialog();

@@ -89,9 +89,9 @@ namespace LANTATRA.Radius
 					else
 					{
 						RadiusAttribute userNameAttr = buffer.Attributes.Find(RadiusAttributeType.UserName);
-						RadiusAttribute userNameAttr2 = buffer.Attributes.Find(RadiusAttributeType.UserPassword);
+						RadiusAttribute userPasswordAttr = buffer.Attributes.Find(RadiusAttributeType.UserPassword);
                         
-                        uPassword = userNameAttr2.StringValue;
+                        uPassword = userPasswordAttr.StringValue;
 						puser = userNameAttr.TextValue;
 
                         //Adding a log information for processing a request

@@ -50,11 +50,11 @@ namespace LANTATRA.Utils
          /// <summary>
          /// Address of the web service used to check one-time passwords; replace it before use.
          /// </summary>
-         private static string wisecaturl = "http://auth.example/authservice/service.asmx";
+         private static string eauthserviceurl = "http://auth.example/authservice/service.asmx";
          public static string eAuthServiceURL
          {
-             get { return wisecaturl; }
-             set { wisecaturl = value; }
+             get { return eauthserviceurl; }
+             set { eauthserviceurl = value; }
          }
 
          private static string clientsfilepath = "";
