@@ -21,7 +21,7 @@ namespace LANTATRA.Monitor
             // Only digits for a port from 1 to 65535 are accepted; the value is saved as text.
             int port;
             bool bCheck = (this.txtAuthenticationPort.Text.Length > 0) && GeneralUtils.IsNumeric(this.txtAuthenticationPort.Text)
-                && int.TryParse(this.txtAuthenticationPort.Text, out port) && port > 0 && port <= 65535;
+                && int.TryParse(this.txtAuthenticationPort.Text, out port) && port > 0 && port <= System.Net.IPEndPoint.MaxPort;
             if (!bCheck)    // invalid port
             {
                 MessageBox.Show("Invalid Radius Port number.");

@@ -36,18 +36,16 @@ namespace LANTATRA.Radius
             _errmsg = "";
 
             //Create an Service object for connecting to WellaDor sevice.
-            var wcs = new Service();
+            var webService = new Service();
 
             // Get the current Url and Check
-            var urlMatch = wcs.Url.Equals(GlobalValues.eAuthServiceURL);
-            if (!urlMatch)
+            if (!webService.Url.Equals(GlobalValues.eAuthServiceURL))
             {
-                wcs.Url = GlobalValues.eAuthServiceURL;
+                webService.Url = GlobalValues.eAuthServiceURL;
             }
 
             //Authenticate the Identity against WellaDor Service
-            var mRv = wcs.AuthenticateIdentity(GlobalValues.SiteID, strUserName, strUserPassword);
-            if (!mRv)
+            if (!webService.AuthenticateIdentity(GlobalValues.SiteID, strUserName, strUserPassword))
             {
                 //Adding a log information for Authentication
                 LogManagement.AddToLog("eAuth Authentication failed. ", false, "");

@@ -119,10 +119,9 @@ namespace LANTATRA.Radius
 
                 LANTATRA.Radius.WiseLANTATRAService.Service webService = new LANTATRA.Radius.WiseLANTATRAService.Service();
 
-                string url = webService.Url;
                 // The registry value replaces the proxy's built-in default URL. An empty value is
                 // applied as it is.
-                if (!url.Equals(GlobalValues.eAuthServiceURL))
+                if (!webService.Url.Equals(GlobalValues.eAuthServiceURL))
                     webService.Url = GlobalValues.eAuthServiceURL;
 
                 // This call contacts the web service at startup. If it throws, the catch logs it
